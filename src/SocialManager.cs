@@ -3,7 +3,7 @@ using UnityEngine.Events;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// Platform social hooks, left empty, plus the pre-round advert.
+/// Platform social hooks through Unity's Social API, plus the pre-round advert.
 /// </summary>
 public class SocialManager : MonoBehaviour {
 
@@ -29,12 +29,15 @@ public class SocialManager : MonoBehaviour {
     }
 
     public void authenticate() {
+        Social.localUser.Authenticate(success => Debug.Log("Authenticated: " + success));
     }
 
     public void showHighscore() {
+        Social.ShowLeaderboardUI();
     }
 
     public void reportScore(int score) {
+        Social.ReportScore(score, ValsaNorConfig.LEADER_BOARD_ID, success => Debug.Log("Score reported: " + success));
     }
 
     /// <summary>

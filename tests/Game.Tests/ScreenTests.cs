@@ -50,6 +50,15 @@ public class ScreenTests
 	}
 
 	[Fact]
+	public void highscoreShowsTheLeaderboardWithTheRoundsScore()
+	{
+		Play.launch();
+		Assert.DoesNotContain("leaderboard", Play.run("click Highscore"));
+		Play.playRound();
+		Assert.Contains("leaderboard com.example.pixelplanet.leaderboard: " + Session.score, Play.run("click Highscore"));
+	}
+
+	[Fact]
 	public void theResultScreenOpensTheGallery()
 	{
 		Play.launch();
