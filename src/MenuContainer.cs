@@ -31,9 +31,17 @@ public class MenuContainer : MonoBehaviour {
 
 	public void show() {
 		animator.Play("MenuShow");
+		CrossPromotionFlag flag = FindObjectOfType<CrossPromotionFlag>();
+		if (flag != null) {
+			flag.show();
+		}
 	}
 	public void hide() {
 		animator.Play("MenuHide");
+		CrossPromotionFlag flag = FindObjectOfType<CrossPromotionFlag>();
+		if (flag != null) {
+			flag.hide();
+		}
 	}
 	public void remove() {
 		Destroy(gameObject);

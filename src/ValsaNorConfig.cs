@@ -14,6 +14,6 @@ public class ValsaNorConfig
 	}
 	//游戏名
 	public const string APP_ID = "com.example.pixelplant";
-	public const string HTTP_ADDR = "http://gamecenter.example/";
+	public static string HTTP_ADDR = System.Environment.GetEnvironmentVariable("HTTP_ADDR") ?? "http://gamecenter.example/";
 	public const string LEADER_BOARD_ID = "com.example.pixelplanet.leaderboard";
 }
