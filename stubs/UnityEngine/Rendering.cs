@@ -129,7 +129,7 @@ namespace UnityEngine
 	/// </summary>
 	public class Animator : Component
 	{
-		public const float clipLength = 0.5f;
+		private const float clipLength = 0.5f;
 		public string state;
 		public Dictionary<string,string> events = new Dictionary<string,string>();
 		private float playedAt;

@@ -91,6 +91,16 @@ public class RoundRuleTests
 	}
 
 	[Fact]
+	public void aFingerTurnsTheCloudByThreeDegreesASixteenthOfTheScreenHeightPer2048()
+	{
+		Play.launch();
+		Play.run("click PlayAgain", "wait 1.2");
+		float rotationY = Play.game.rotationY;
+		Play.run("touch 16 0", "wait 1");
+		Assert.Equal(NumberUtil.corverAngleBetween(rotationY - 3, 0, 360), Play.game.rotationY, 0.01f);
+	}
+
+	[Fact]
 	public void scoreCountsUpAndDownBy211AStepAndStopsOnTheTarget()
 	{
 		Play.launch();
