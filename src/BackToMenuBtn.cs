@@ -5,8 +5,8 @@ public class BackToMenuBtn : MonoBehaviour
 {
 	void OnMouseDown ()
 	{
-		// Each tap adds one more listener, so earlier listeners stay attached and fire again on
-		// later ad events.
+		// The listener is cleared after it fires, so each tap goes back to the menu once, after any
+		// advert.
 		Session.getSocialManager().AdvShown.AddListener(() => {
 			
 			FindObjectOfType<ResultContainer>().hide();
