@@ -104,13 +104,13 @@ public class GameController : MonoBehaviour {
 			}
 		}
 		if(Language.isChinese()){
-			howToPlay=((GameObject)Instantiate(howToPlayPrefabCN)).GetComponentInChildren<HowToPlay>();
+			howToPlay=Instantiate(howToPlayPrefabCN).GetComponentInChildren<HowToPlay>();
 			Instantiate(pausePanelPrefabCN);
-			((GameObject)Instantiate(pauseBtnPrefabCN)).name="PauseBtnContainer";
+			Instantiate(pauseBtnPrefabCN).name="PauseBtnContainer";
 		}else{
-			howToPlay=((GameObject)Instantiate(howToPlayPrefab)).GetComponentInChildren<HowToPlay>();
+			howToPlay=Instantiate(howToPlayPrefab).GetComponentInChildren<HowToPlay>();
 			Instantiate(pausePanelPrefab);
-			((GameObject)Instantiate(pauseBtnPrefab)).name="PauseBtnContainer";
+			Instantiate(pauseBtnPrefab).name="PauseBtnContainer";
 		}
 		imageContainer=FindObjectOfType<ImageContainer>();
 		scoreContainer=FindObjectOfType<ScoreContainer>();

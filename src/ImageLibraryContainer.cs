@@ -20,7 +20,7 @@ public class ImageLibraryContainer : MonoBehaviour {
 			for(int j=0;j<rows;j++){
 				int index=i*rows+j;
 				Texture2D texture=arr[index];
-				GameObject gameObject=(GameObject)Instantiate(imagePrefab);
+				GameObject gameObject=Instantiate(imagePrefab);
 				gameObject.GetComponent<Renderer>().material.mainTexture=texture;
 				if(!dict.ContainsKey(texture.name)){
 					// Pictures not yet found are drawn dark and mostly transparent.
@@ -33,7 +33,7 @@ public class ImageLibraryContainer : MonoBehaviour {
 			}
 		}
 		// Percentage is against all textures, including any not shown; 7 of 20 gives 35%.
-		float progress=((float)foundCount/(float)Session.textrueArr.Length)*100;
+		float progress=((float)foundCount/Session.textrueArr.Length)*100;
 		GameObject.Find("ProgressText").GetComponent<TextMesh>().text=string.Empty+Mathf.FloorToInt(progress)+"% "+Language.getStr("found");
 	}
 
