@@ -13,12 +13,12 @@ public class ImageLibraryContainer : MonoBehaviour {
 		System.Collections.Generic.Dictionary<string,bool> dict=Session.imageDic;
 		int foundCount=0;
 		Texture2D[] arr=Session.textrueArr;
-		int rows=10;
+		int cols=10;
 		// Ten per row; any leftover textures beyond a full row of ten are not shown.
-		int cols=arr.Length/rows;
-		for(int i=0;i<cols;i++){
-			for(int j=0;j<rows;j++){
-				int index=i*rows+j;
+		int rows=arr.Length/cols;
+		for(int i=0;i<rows;i++){
+			for(int j=0;j<cols;j++){
+				int index=i*cols+j;
 				Texture2D texture=arr[index];
 				GameObject gameObject=Instantiate(imagePrefab);
 				gameObject.GetComponent<Renderer>().material.mainTexture=texture;
