@@ -215,8 +215,7 @@ public class BGColor : MonoBehaviour
 		if(colorType != ColorType.RandomType){
 			targetColor = colorDic[colorType];
 		}else{
-			int num = Random.Range(0,colorTypeList.Length);
-			ColorType type = colorTypeList[num];
+			ColorType type = colorTypeList[Random.Range(0,colorTypeList.Length)];
 			targetColor = colorDic[type];
 		}
 		randomWait = false;
