@@ -197,7 +197,7 @@ public class Session {
     public static SocialManager getSocialManager() {
         // Created lazily from a resource and kept across scene loads by its own init.
         if (socialManager == null) {
-            GameObject socialObj = GameObject.Instantiate(Resources.Load("SocialManager")) as GameObject;
+            GameObject socialObj = GameObject.Instantiate(Resources.Load(Config.SocialManagerPrefab)) as GameObject;
             socialManager = socialObj.GetComponent<SocialManager>();
             socialManager.init();
         }
